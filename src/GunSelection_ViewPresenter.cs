@@ -389,7 +389,7 @@ public class GunSelection_ViewPresenter : MonoBehaviour
 
 	public void Grenade_RewardedVideo()
 	{
-		ConsoliAds.Instance.rewardType=ConsoliAds.eRewardedVideoRewardType.Give_grenade;
+		AdsUtility.rewardType=AdsUtility.eRewardedVideoRewardType.Give_grenade;
 		rewardedPopup.SetActive(true);
 	}
 	

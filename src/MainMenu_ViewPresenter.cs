@@ -88,7 +88,7 @@ public class MainMenu_ViewPresenter : MonoBehaviour
 	public void Show_FreeCoinsVideo()
 	{
 		Debug.Log("Free coins rewarded video called");
-		ConsoliAds.Instance.rewardType=ConsoliAds.eRewardedVideoRewardType.Free_Coins;
+		AdsUtility.rewardType=AdsUtility.eRewardedVideoRewardType.Free_Coins;
 		rewardedPopup.SetActive(true);
 	}
 

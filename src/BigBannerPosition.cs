@@ -1,0 +1,5 @@
+public enum BigBannerPosition
+{
+	Left,
+	Right
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Told by AdsUtility when a rewarded video it showed has completed.
+/// </summary>
+public interface RewardedVideoListenrer
+{
+	void RewardedVideoComplete ();
+}
