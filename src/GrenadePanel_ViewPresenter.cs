@@ -79,6 +79,7 @@ public class GrenadePanel_ViewPresenter : MonoBehaviour {
         if (temp < 10)
         {
             temp++;
+            grenadeAmount = temp;
             _DataManager.Instance.Grenade = temp;
             text_grenadeCounter.text = temp + " / 10";
             text_grenadeCounter.text = temp + " / 10";
