@@ -49,7 +49,7 @@ static class Program
 				if (Call (c.GetType (), c, words [1], values))
 					return;
 			Console.WriteLine ("No method " + words [1] + " on " + words [0]);
-		} else if (typeof (AdsUtility).Assembly.GetTypes ().FirstOrDefault (t => t.Name == words [0]) is Type type) {
+		} else if (typeof (AdsUtility).Assembly.GetTypes ().Concat (typeof (Program).Assembly.GetTypes ()).FirstOrDefault (t => t.Name == words [0]) is Type type) {
 			if (!Call (type, null, words [1], values) && !Set (type, words [1], values))
 				Console.WriteLine ("No static member " + words [1] + " in " + words [0]);
 		} else {
