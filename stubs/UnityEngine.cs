@@ -82,7 +82,7 @@ namespace UnityEngine
 		private Transform _parent;
 		public Vector3 position;
 
-		public Transform parent { get { return _parent; } set { SetParent (value); } }
+		public Transform parent { get { return _parent; } }
 
 		public void SetParent (Transform newParent)
 		{
@@ -236,7 +236,7 @@ namespace UnityEngine
 		}
 
 		public static Color red { get { return new Color (1f, 0f, 0f); } }
-		public static Color yellow { get { return new Color (1f, 0.92f, 0.016f); } }
+		public static Color yellow { get { return new Color (1f, 1f, 0f); } }
 
 		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
 	}
