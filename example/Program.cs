@@ -38,7 +38,8 @@ static class Program
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject> ())
 				Console.WriteLine (Describe (go));
 		} else if (words [0] == "wait") {
-			for (float t = 0f; t < float.Parse (words [1], CultureInfo.InvariantCulture); t += Time.deltaTime)
+			float seconds = float.Parse (words [1], CultureInfo.InvariantCulture);
+			for (float t = 0f; t < seconds; t += Time.deltaTime)
 				Engine.Step ();
 		} else if (words [0] == "key") {
 			Engine.ReleaseKey (Enum.Parse<KeyCode> (words [1]));
