@@ -6,12 +6,12 @@ using UnityEngine;
 
 public class AndroidPermissionCallback
 {
-	internal readonly Action<string> granted, denied;
+	internal readonly Action<string> granted;
 
+	/// <summary>onDenied is never called: this stand-in grants every request.</summary>
 	public AndroidPermissionCallback (Action<string> onGranted, Action<string> onDenied)
 	{
 		granted = onGranted;
-		denied = onDenied;
 	}
 }
 
