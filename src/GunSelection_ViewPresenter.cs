@@ -91,6 +91,8 @@ public class GunSelection_ViewPresenter : MonoBehaviour
 
 		//update gun 0 UI
 		Update_UI (guns [currentGunSelected]);
+		changeGun = true;
+		Invoke ("Change_Gun", 1f);
 
 		//update gun name
 		text_gunName.text = activeGun.gunName;

@@ -9,8 +9,10 @@ public class GunSelectionTests : SceneTest
 	{
 		Launch ();
 		GunSelection_ViewPresenter view = OpenGunSelection ();
-		Wait (0.1f);
+		Image power = Get<Image> ("PowerFill");
+		Wait (1.1f);
 		Assert.Contains (Text ("Tips"), view.tipsToShow);
+		Assert.InRange (power.fillAmount, 0.27f, 0.3f);
 		view.Gun_Change (true);
 
 		Assert.Equal ("Shotgun", Text ("GunName"));
@@ -18,7 +20,6 @@ public class GunSelectionTests : SceneTest
 		Assert.Equal ("PRICE : $0.99", Text ("GunPrice"));
 		Assert.Equal ("500", Text ("GunCoinsPrice"));
 		Assert.True (Interactable ("PreviousButton"));
-		Image power = Get<Image> ("PowerFill");
 		Wait (0.5f);
 		Assert.InRange (power.fillAmount, 0.4f, 0.65f);
 		Wait (0.6f);
