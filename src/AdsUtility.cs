@@ -150,8 +150,13 @@ public class AdsUtility
 	public static void showBanner()
 	{
 		if (!areAdsRemoved ()) {
+			// As for the big banner, the previous view is destroyed before it is replaced, and a
+			// stored decline (1) asks for non-personalised ads.
+			if (smartBanner != null) {
+				smartBanner.Destroy ();
+			}
 			smartBanner = new BannerView (ConsoliAds.Instance.adIDList.Admob.AdmobBannerAdUnitID, AdSize.SmartBanner, AdPosition.Top);
-			AdRequest request = new AdRequest.Builder ().Build ();
+			AdRequest request = PlayerPrefs.GetInt ("ConsentValue", 0) == 1 ? new AdRequest.Builder ().AddExtra ("npa", "1").Build () : new AdRequest.Builder ().Build ();
 			smartBanner.LoadAd (request);
 			log ("Call sent for Banner...");
 		} else {
@@ -164,6 +169,7 @@ public class AdsUtility
 		if (smartBanner != null) {
 			smartBanner.Hide ();
 			smartBanner.Destroy ();
+			smartBanner = null;
 		}
 	}
 

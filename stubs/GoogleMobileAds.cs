@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads (namespace GoogleMobileAds.Api): no ad service here, so a banner
-// load prints its unit, size, place and extras.
+// load prints its unit, size, place and extras, and a hide or destroy prints which banner.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -75,6 +75,6 @@ namespace GoogleMobileAds.Api
 
 		public void Hide () { Debug.Log ("BannerView hidden: " + size + " at " + place); }
 
-		public void Destroy () { }
+		public void Destroy () { Debug.Log ("BannerView destroyed: " + size + " at " + place); }
 	}
 }

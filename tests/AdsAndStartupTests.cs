@@ -31,6 +31,8 @@ public class AdsAndStartupTests : SceneTest
 	{
 		Launch ();
 		AdsUtility.showBanner ();
+		AdsUtility.showBanner ();
+		Assert.Contains ("BannerView destroyed: SmartBanner at Top", Out);
 		AdsUtility.hideBanner ();
 		AdsUtility.showBigBanner (BigBannerPosition.Left);
 		AdsUtility.showBigBanner (BigBannerPosition.Right);
@@ -44,7 +46,9 @@ public class AdsAndStartupTests : SceneTest
 
 		Get<Consent> ("Consent").ConsentDeclined ();
 		AdsUtility.showBigBanner (BigBannerPosition.Left);
+		AdsUtility.showBanner ();
 		Assert.Contains ("213x163 at 32,114, extras [npa=1]", Out);
+		Assert.Contains ("SmartBanner at Top, extras [npa=1]", Out);
 	}
 
 	[Fact]
