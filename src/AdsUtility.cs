@@ -176,9 +176,10 @@ public class AdsUtility
 	public static void hideBigBanner()
 	{
 		if (BigbannerView != null) {
-			BigbannerView.OnAdFailedToLoad += HandleOnBigBannerAdFailedToLoad;
+			BigbannerView.OnAdFailedToLoad -= HandleOnBigBannerAdFailedToLoad;
 			BigbannerView.Hide ();
 			BigbannerView.Destroy ();
+			BigbannerView = null;
 		}
 	}
 
