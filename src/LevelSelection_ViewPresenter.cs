@@ -17,7 +17,7 @@ public class LevelSelection_ViewPresenter : MonoBehaviour
 	public void Select_Level (int levelNo)
 	{
 		
-		Debug.Log ("Selected Level no: " + _DataManager.Instance.CurrentLevelNo);
+		Debug.Log ("Selected Level no: " + levelNo);
 
 		Debug.Log ("Level Debug Mode");
 
