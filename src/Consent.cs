@@ -97,9 +97,13 @@ public class Consent : MonoBehaviour {
 
 	void initializeThirdParties()
 	{
-		// Every call adds another handler, so each accept or decline in one process adds one more
-		// LoadRewarded(4) per success event.
+		// OnDestroy removes the handler, so a reloaded scene leaves none behind from an earlier screen.
 		ConsoliAds.onConsoliAdsInitializationSuccess += onConsoliInitialized;
+	}
+
+	void OnDestroy()
+	{
+		ConsoliAds.onConsoliAdsInitializationSuccess -= onConsoliInitialized;
 	}
 
 	public void onConsoliInitialized()

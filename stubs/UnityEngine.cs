@@ -192,9 +192,12 @@ namespace UnityEngine
 
 		internal static bool IsReleased (KeyCode key) { return releasedNow == key; }
 
-		/// <summary>Drops every object and pending invoke, and gives a fresh device with its defaults.</summary>
+		/// <summary>Drops every object, sending OnDestroy as a scene unload does, and every pending
+		/// invoke, and gives a fresh device with its defaults.</summary>
 		public static void Reset ()
 		{
+			foreach (MonoBehaviour b in GameObject.all.SelectMany (g => g.components).OfType<MonoBehaviour> ().Where (b => b.awoken).ToList ())
+				b.Send ("OnDestroy");
 			GameObject.all.Clear ();
 			invokes.Clear ();
 			releasedNext = releasedNow = null;
