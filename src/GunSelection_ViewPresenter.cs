@@ -245,7 +245,6 @@ public class GunSelection_ViewPresenter : MonoBehaviour
 				currentGunSelected = guns.Length - 1;
 			} else {
 				btn_nextGun.interactable = true;
-				currentGunSelected = currentGunSelected;
 			}
 			Debug.Log ("Moving * " + guns [currentGunSelected].name + " * to center");
 			//next gun to center
@@ -268,7 +267,6 @@ public class GunSelection_ViewPresenter : MonoBehaviour
 				currentGunSelected = 0;
 				btn_previousGun.interactable = false;
 			} else {
-				currentGunSelected = currentGunSelected;
 				btn_previousGun.interactable = true;
 			}
 			//previous gun to center
