@@ -61,7 +61,7 @@ public class Consent : MonoBehaviour {
 	}
 
 	// Set Flag For Advertisement Status
-	void setContentValue(int status)
+	void setConsentValue(int status)
 	{
 		// 0 will be Initial Default State
 		// 1 will be Declined Status
@@ -118,7 +118,7 @@ public class Consent : MonoBehaviour {
 
 	public void ConsentAccepted()
 	{
-		setContentValue (2);
+		setConsentValue (2);
 		this.gameObject.SetActive (false);
 		InitEveryThingAfterConsent (2);
 		AdsUtility.log ("Consent Accepted.");
@@ -126,7 +126,7 @@ public class Consent : MonoBehaviour {
 
 	public void ConsentDeclined()
 	{
-		setContentValue (1);
+		setConsentValue (1);
 		this.gameObject.SetActive (false);
 		InitEveryThingAfterConsent (1);
 
