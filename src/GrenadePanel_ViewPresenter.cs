@@ -82,7 +82,6 @@ public class GrenadePanel_ViewPresenter : MonoBehaviour {
             grenadeAmount = temp;
             _DataManager.Instance.Grenade = temp;
             text_grenadeCounter.text = temp + " / 10";
-            text_grenadeCounter.text = temp + " / 10";
             grenadeFillImage.fillAmount = temp / 10f;
         }
     }
