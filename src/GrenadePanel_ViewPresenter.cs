@@ -74,15 +74,15 @@ public class GrenadePanel_ViewPresenter : MonoBehaviour {
     /// </summary>
     public void Give_1_Grenade()
     {
-        int temp = _DataManager.Instance.Grenade;
+        int grenades = _DataManager.Instance.Grenade;
 
-        if (temp < 10)
+        if (grenades < 10)
         {
-            temp++;
-            grenadeAmount = temp;
-            _DataManager.Instance.Grenade = temp;
-            text_grenadeCounter.text = temp + " / 10";
-            grenadeFillImage.fillAmount = temp / 10f;
+            grenades++;
+            grenadeAmount = grenades;
+            _DataManager.Instance.Grenade = grenades;
+            text_grenadeCounter.text = grenades + " / 10";
+            grenadeFillImage.fillAmount = grenades / 10f;
         }
     }
 }
