@@ -85,14 +85,12 @@ public class LevelSelection_ViewPresenter : MonoBehaviour
 			//decrease min range
 
 			minRange = minRange - 20;
-			int min = minRange;
 			Debug.Log ("MinRange : " + minRange);
 
 			//if min exceeds 1, equal it
-			if (min < 0) {
+			if (minRange < 0) {
 				// Each press lowers the range by 20, and any negative result goes back to 1.
 				// Example: 1 - 20 = -19 becomes 1.
-				min = 1;
 				minRange = 1;
 			}
 
