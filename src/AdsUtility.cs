@@ -97,14 +97,14 @@ public class AdsUtility
 			// With 640x360 the ad is 213x163. On the left it sits at 32,114; on the right it sits
 			// at 395,114.
 			int adHeight = (int)(screenHeight / 2.2f);
-			int adWidth = (int)(screenWidth / 3);
+			int adWidth = screenWidth / 3;
 
 			if (bigBannerPosition == BigBannerPosition.Left) {
-				posX = (int)(screenWidth / 20);
+				posX = screenWidth / 20;
 				posY = screenHeight/2 - adHeight/2+15;
 			} else if (bigBannerPosition == BigBannerPosition.Right) {
-				posX = (int)(screenWidth-adWidth - (screenWidth / 20));
-				posY = (int)(screenHeight/2 - adHeight/2)+15;
+				posX = screenWidth-adWidth - (screenWidth / 20);
+				posY = screenHeight/2 - adHeight/2+15;
 			}
 			ShowLargeBanner (adWidth, adHeight, posX, posY);
 			log ("Call Sent to Show BigBanner with :" + screenWidth + " Height Is: " + screenHeight + "  " + adWidth + "X" + adHeight + ":::" + posX + "::" + posY);
