@@ -116,26 +116,24 @@ public class AdsUtility
 	private static BannerView BigbannerView;
 	private static void ShowLargeBanner(int width, int height,int posX,int posY)
 	{
-		{
-			// The previous view is unsubscribed and destroyed before it is replaced, so only one
-			// big banner exists.
-			if (BigbannerView != null) {
-				BigbannerView.OnAdFailedToLoad -= HandleOnBigBannerAdFailedToLoad;
-				BigbannerView.Destroy ();
-			}
-			AdSize size = new AdSize (width, height);
-			BigbannerView = new BannerView (ConsoliAds.Instance.adIDList.Admob.AdmobBannerAdUnitID, size, posX,posY);
-			BigbannerView.OnAdFailedToLoad += HandleOnBigBannerAdFailedToLoad;
-			// A stored consent of 1 means the player declined, so the request adds npa=1 to ask
-			// for non-personalised ads.
-			if (PlayerPrefs.GetInt ("ConsentValue", 0) == 1) {
-				bigBannerView_request = new AdRequest.Builder ().AddExtra ("npa", "1").Build ();
-			} else {
-				bigBannerView_request = new AdRequest.Builder ().Build ();
-			}
-
-			BigbannerView.LoadAd (bigBannerView_request);
+		// The previous view is unsubscribed and destroyed before it is replaced, so only one
+		// big banner exists.
+		if (BigbannerView != null) {
+			BigbannerView.OnAdFailedToLoad -= HandleOnBigBannerAdFailedToLoad;
+			BigbannerView.Destroy ();
 		}
+		AdSize size = new AdSize (width, height);
+		BigbannerView = new BannerView (ConsoliAds.Instance.adIDList.Admob.AdmobBannerAdUnitID, size, posX,posY);
+		BigbannerView.OnAdFailedToLoad += HandleOnBigBannerAdFailedToLoad;
+		// A stored consent of 1 means the player declined, so the request adds npa=1 to ask
+		// for non-personalised ads.
+		if (PlayerPrefs.GetInt ("ConsentValue", 0) == 1) {
+			bigBannerView_request = new AdRequest.Builder ().AddExtra ("npa", "1").Build ();
+		} else {
+			bigBannerView_request = new AdRequest.Builder ().Build ();
+		}
+
+		BigbannerView.LoadAd (bigBannerView_request);
 	}
 
 
