@@ -28,9 +28,9 @@ public class AdsUtility
 	/// </summary>
 	public static void showExitAd()
 	{
-		AndroidJavaClass testPluginClass = new AndroidJavaClass (fullClassName);
-		if (testPluginClass != null) {
-			testPluginClass.CallStatic ("showExitDialog");
+		AndroidJavaClass pluginClass = new AndroidJavaClass (fullClassName);
+		if (pluginClass != null) {
+			pluginClass.CallStatic ("showExitDialog");
 		}
 		showAd (0);
 	}
@@ -201,9 +201,9 @@ public class AdsUtility
 			ConsoliAds.Instance.LoadRewarded (4);
 
 			log ("Rewarded Button Clicked... NotRewardedVideoAvailable 4");
-			AndroidJavaClass testPluginClass = new AndroidJavaClass (fullClassName);
-			if (testPluginClass != null) {
-				testPluginClass.CallStatic ("showToast", "No Video is Availble, Please Try Later.");
+			AndroidJavaClass pluginClass = new AndroidJavaClass (fullClassName);
+			if (pluginClass != null) {
+				pluginClass.CallStatic ("showToast", "No Video is Availble, Please Try Later.");
 			}
 		}
 	}
