@@ -125,15 +125,20 @@ public class AdsUtility
 		AdSize size = new AdSize (width, height);
 		BigbannerView = new BannerView (ConsoliAds.Instance.adIDList.Admob.AdmobBannerAdUnitID, size, posX,posY);
 		BigbannerView.OnAdFailedToLoad += HandleOnBigBannerAdFailedToLoad;
+		bigBannerView_request = buildAdRequest ();
+
+		BigbannerView.LoadAd (bigBannerView_request);
+	}
+
+	private static AdRequest buildAdRequest()
+	{
 		// A stored consent of 1 means the player declined, so the request adds npa=1 to ask
 		// for non-personalised ads.
 		if (PlayerPrefs.GetInt ("ConsentValue", 0) == 1) {
-			bigBannerView_request = new AdRequest.Builder ().AddExtra ("npa", "1").Build ();
+			return new AdRequest.Builder ().AddExtra ("npa", "1").Build ();
 		} else {
-			bigBannerView_request = new AdRequest.Builder ().Build ();
+			return new AdRequest.Builder ().Build ();
 		}
-
-		BigbannerView.LoadAd (bigBannerView_request);
 	}
 
 
@@ -148,13 +153,12 @@ public class AdsUtility
 	public static void showBanner()
 	{
 		if (!areAdsRemoved ()) {
-			// As for the big banner, the previous view is destroyed before it is replaced, and a
-			// stored decline (1) asks for non-personalised ads.
+			// As for the big banner, the previous view is destroyed before it is replaced.
 			if (smartBanner != null) {
 				smartBanner.Destroy ();
 			}
 			smartBanner = new BannerView (ConsoliAds.Instance.adIDList.Admob.AdmobBannerAdUnitID, AdSize.SmartBanner, AdPosition.Top);
-			AdRequest request = PlayerPrefs.GetInt ("ConsentValue", 0) == 1 ? new AdRequest.Builder ().AddExtra ("npa", "1").Build () : new AdRequest.Builder ().Build ();
+			AdRequest request = buildAdRequest ();
 			smartBanner.LoadAd (request);
 			log ("Call sent for Banner...");
 		} else {
